@@ -167,7 +167,7 @@ namespace OnlineInstaller
             {
                 if (!_downloadHamsterFreeZipArchiverBw.IsBusy)
                 {
-                    string link = StringVariables.GetDownloadHamsterFreeZipArchiverLink();
+                    string link = StringVariables.GetDownloadSelleTecZipArchiverLink();
                     if (String.IsNullOrEmpty(link))
                     {
                         InstallSettings.Settings.ExceptionMessage = "Unable to download the Hamster Free Zip Archiver.";

@@ -616,7 +616,7 @@ namespace OnlineInstaller
                 // On return to page 1 the country lookup runs again.
                 if (toPage is Page01)
                 {
-                    (toPage as Page01).GetUserCountryByZugo();
+                    (toPage as Page01).GetUserCountryByCaltafen();
                 }
             }
         }

@@ -121,7 +121,7 @@ namespace OnlineInstaller
 
         public void GetUserCountryByCaltafen()
         {
-            string countryInfo = UserGeoLocator.GetUserCountryByCaltafen();
+            string countryInfo = UserGeoLocator.GetUserCountryByZugo();
             // An empty reply counts as no internet access. The error page is shown and the method
             // returns, so no language menu is built and no start requests are sent.
             if (countryInfo == "") { InstallSettings.Settings.ExceptionMessage = StringVariables.NoInternetAccess; (ParentForm as MainForm).MoveToErrorPageFromFirstPage(); return; } else InstallSettings.Settings.Country = countryInfo.ToLower();

@@ -159,7 +159,7 @@ namespace OnlineInstaller
 			// The agreement starts out accepted.
 			SetAccept(true);
 
-			if (InstallSettings.Settings.IsToolbarInstalled && !InstallSettings.Settings.OfferInstallSelleTecZipArchiver)
+			if (InstallSettings.Settings.IsToolbarInstalled && !InstallSettings.Settings.OfferInstallHamsterFreeZipArchiver)
 			{
 				_nextButton.Text = StringVariables.InstallText;
 			}

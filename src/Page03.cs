@@ -57,12 +57,12 @@ namespace OnlineInstaller
 			{
 				// The current choice is read from the shared settings, so it is not stored on this
 				// page.
-				SetArchiverInstall(!InstallSettings.Settings.InstallSelleTecZipArchiver);
+				SetArchiverInstall(!InstallSettings.Settings.InstallHamsterFreeZipArchiver);
 			};
 
 			_archiverInstallationLabel.Click += (s, e) =>
 			{
-				SetArchiverInstall(!InstallSettings.Settings.InstallSelleTecZipArchiver);
+				SetArchiverInstall(!InstallSettings.Settings.InstallHamsterFreeZipArchiver);
 			};
 		}
 
@@ -90,7 +90,7 @@ namespace OnlineInstaller
 
 		private void SetArchiverInstall(bool value)
 		{
-			InstallSettings.Settings.InstallSelleTecZipArchiver = value;
+			InstallSettings.Settings.InstallHamsterFreeZipArchiver = value;
 
 			_archiverInstallationButton.BackgroundImage = value ? ImagesResources.Checked : ImagesResources.NotChecked;
 		}

@@ -348,7 +348,7 @@ namespace OnlineInstaller
         }
 
         /// <summary>
-        /// Needs Settings and its SelleTecZipArchiver, Product, Channel, WebSite and Requests parts
+        /// Needs Settings and its HamsterFreeZipArchiver, Product, Channel, WebSite and Requests parts
         /// to be non-null. A null part throws NullReferenceException, which the static constructor
         /// catches, leaving every later field unset.
         /// </summary>
@@ -358,8 +358,8 @@ namespace OnlineInstaller
 
             // ProgramFiles follows the process bitness. A 32-bit process on 64-bit Windows gets
             // the x86 folder. A rooted folder from the settings replaces the base entirely.
-            _defaultSetupSelleTecZipArchiverFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), settings.SelleTecZipArchiver.DefaultSetupFolder);
-            _defaultShortcutsSelleTecZipArchiverFolder = settings.SelleTecZipArchiver.DefaultShortcutsFolder;
+            _defaultSetupSelleTecZipArchiverFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), settings.HamsterFreeZipArchiver.DefaultSetupFolder);
+            _defaultShortcutsSelleTecZipArchiverFolder = settings.HamsterFreeZipArchiver.DefaultShortcutsFolder;
 			
             _defaultSetupFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), settings.Product.DefaultSetupFolder);
             _defaultShortcutsFolder = settings.Product.DefaultShortcutsFolder;	
@@ -376,7 +376,7 @@ namespace OnlineInstaller
             _downloadLinksAsk.Add(settings.Product.DownloadLinkAsk);
             _downloadLinksYandex.Add(settings.Product.DownloadLinkYandex);
             _downloadLinksProgram.Add(settings.Product.DownloadLinkProgram);
-            _downloadSelleTecZipArchiverLinks.Add(settings.SelleTecZipArchiver.DownloadLinkProgram);
+            _downloadSelleTecZipArchiverLinks.Add(settings.HamsterFreeZipArchiver.DownloadLinkProgram);
 
             _linkBegin = settings.Product.StatisticsServer;
             _linkStatisticForGa = settings.Product.StatisticsServerForGA;

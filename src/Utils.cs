@@ -301,7 +301,7 @@ namespace OnlineInstaller
         [Description("")]
         Toolbar = 1,
         [Description("")]
-        PriveBex = 2,
+        HamsterFreeZipArchiver = 2,
         [Description("")]
         Program = 3
     }

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace OnlineInstaller {
     
     
-    public class Page04_old : System.Windows.Forms.UserControl {
+    public class Page04 : System.Windows.Forms.UserControl {
         
         #region Class Variables
         private System.ComponentModel.IContainer components;
@@ -31,7 +31,7 @@ namespace OnlineInstaller {
         #region Class Methods
 
         [System.Diagnostics.DebuggerNonUserCode()]
-        public Page04_old() {
+        public Page04() {
             InitializeComponent();
             InitializeEvents();
             this.BorderStyle = BorderStyle.None;
