@@ -70,7 +70,7 @@ namespace OnlineInstaller
             this._textVersion.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
             this._textVersion.Location = new System.Drawing.Point(378, 388);
             this._textVersion.Name = "_textVersion";
-            this._textVersion.Size = new System.Drawing.Size(215, 11);
+            this._textVersion.Size = new System.Drawing.Size(215, 13);
             this._textVersion.TabIndex = 1;
             this._textVersion.Text = "_textVersion";
             // 
