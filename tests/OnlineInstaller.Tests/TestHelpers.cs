@@ -1,0 +1,132 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using OnlineInstaller;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace OnlineInstaller.Tests
+{
+    /// <summary>
+    /// Runs the installer as the start command does: the web stand-in on the settings' port,
+    /// http_proxy pointing at it, the Windows API stand-in reading the registry sample.
+    /// </summary>
+    static class Env
+    {
+        public const int Port = 18080;
+        public static readonly string Root;
+
+        static Env()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "OnlineInstaller.sln")))
+                dir = Path.GetDirectoryName(dir);
+            Root = dir;
+            Environment.SetEnvironmentVariable("WINAPI_REGISTRY", Path.Combine(Root, "stubs", "registry.txt"));
+            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Port);
+        }
+
+        public static string TempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "installer-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>Lines "address country"; files served from the folder.</summary>
+        public static Process StartWeb(string geoTable, string folder = null)
+        {
+            string table = Path.Combine(TempDir(), "geo.txt");
+            File.WriteAllText(table, geoTable);
+            var p = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\" \"{3}\"",
+                Path.Combine(Root, "stubs", "WebStandIn", "bin", "Debug", "net48", "WebStandIn.exe"), Port, table, folder ?? TempDir()))
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            for (int i = 0; i < 100; i++, Thread.Sleep(100))
+                try { new TcpClient("127.0.0.1", Port).Close(); return p; } catch (SocketException) { }
+            throw new Exception("the web stand-in did not start");
+        }
+
+        public static void Stop(Process p)
+        {
+            p.Kill();
+            p.WaitForExit();
+        }
+    }
+
+    static class Ui
+    {
+        /// <summary>A fresh run: new choices, no form listening to the texts, MainForm shown.</summary>
+        public static MainForm Start(StringWriter console = null)
+        {
+            Assert.NotNull(Env.Root);
+            Console.SetOut(console ?? new StringWriter());
+            typeof(StringVariables).GetField("LanguageChanged", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            InstallSettings.Settings = new InstallSettings();
+            var form = new MainForm();
+            form.Show();
+            Pump(() => Field<Control>(form, "_page01").Created);
+            Idle(300);
+            return form;
+        }
+
+        public static void Pump(Func<bool> until, int ms = 20000)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!until())
+            {
+                if (watch.ElapsedMilliseconds > ms)
+                    throw new TimeoutException("condition not met");
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        public static void Idle(int ms)
+        {
+            var watch = Stopwatch.StartNew();
+            Pump(() => watch.ElapsedMilliseconds > ms);
+        }
+
+        public static T Field<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null)
+                    return (T)f.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        public static UserControl Page(MainForm form, int number)
+        {
+            return Field<UserControl>(form, "_page0" + number);
+        }
+
+        public static UserControl Shown(MainForm form)
+        {
+            for (int i = 1; i <= 7; i++)
+                if (Page(form, i).Visible)
+                    return Page(form, i);
+            return null;
+        }
+
+        /// <summary>Raises a control's Click as a mouse click on it does.</summary>
+        public static void Click(object owner, string control)
+        {
+            var c = Field<Control>(owner, control);
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        public static string Text(object owner, string control)
+        {
+            return Field<Control>(owner, control).Text;
+        }
+    }
+}
