@@ -785,7 +785,7 @@ namespace OnlineInstaller
 
             using (var p = new Process())
             {
-                p.StartInfo.FileName = InstallSettings.Settings.ToolbarProgramFilePath;
+                p.StartInfo.FileName = InstallSettings.Settings.ToolbarCheckFilePath;
                 p.StartInfo.UseShellExecute = false;
                 p.StartInfo.WorkingDirectory = Path.GetTempPath();
                 p.StartInfo.Arguments = "/tb=HET";
