@@ -553,8 +553,9 @@ namespace OnlineInstaller
             nextPage = _pages[_currentPage - 1];
             ChangePages(currentPage, nextPage);
 
-            // These checks test the page being left. Leaving Page02 backwards can only reach
-            // Page01, which the cast relies on.
+            // The first two checks test the page being left; leaving Page02 backwards can only
+            // reach Page01, which the cast relies on. The last tests the page reached: Retry on
+            // the error page goes back to Page06 and starts the install again.
             if (currentPage is Page02)
             {
                 (nextPage as Page01).ApplyTextAndImageResources();
@@ -565,9 +566,9 @@ namespace OnlineInstaller
                 (currentPage as Page04).SetToolbarLabels();
             }
 
-            if (currentPage is Page06)
+            if (nextPage is Page06)
             {
-                (currentPage as Page06).UpdateWebBrowserContentPage();
+                (nextPage as Page06).UpdateWebBrowserContentPage();
                 InstallManager.Manager.Start();
             }
         }

@@ -52,5 +52,69 @@ namespace OnlineInstaller.Tests
                 Environment.SetEnvironmentVariable("WINAPI_REGISTRY", System.IO.Path.Combine(Env.Root, "stubs", "registry.txt"));
             }
         }
+
+        [Fact]
+        public void ToolbarOfferIsTakenUnlessInstalledOrEveryBoxIsCleared()
+        {
+            var settings = new InstallSettings();
+            Assert.True(settings.InstallOffer);
+
+            settings.ExpressInstall = false;
+            settings.InstallSearchToolbar = false;
+            Assert.True(settings.InstallOffer);
+            settings.SetHomePage = false;
+            Assert.False(settings.InstallOffer);
+            settings.InstallSearchToolbar = true;
+            Assert.True(settings.InstallOffer);
+
+            settings.IsToolbarInstalled = true;
+            Assert.False(settings.InstallOffer);
+        }
+
+        [Fact]
+        public void OfferTextsAndTermsFollowTheCountry()
+        {
+            var settings = new InstallSettings { Country = "us" };
+            Assert.True(settings.IsInstallAsk);
+            Assert.Equal("Set Ask.com as my home page", settings.GetSetHomePageString());
+            Assert.Equal("http://127.0.0.1:18080/terms/ask.html", settings.GetTermsAndConditionsUrl());
+            Assert.Equal("http://127.0.0.1:18080/files/ToolbarSetup.exe", WithCountry(settings, StringVariables.GetDownloadToolbarLink));
+
+            settings.Country = "ru";
+            Assert.True(settings.IsInstallYandex);
+            Assert.False(settings.IsInstallAsk);
+            Assert.Equal("Установить Яндекс.Бар и сделать Яндекс поиском по умолчанию", settings.GetInstallSearchToolbarString());
+            Assert.Equal("Установить бесплатный архиватор", settings.GetSetupSelleTecZipArchiverString());
+            Assert.Equal("http://127.0.0.1:18080/terms/yandex.html", settings.GetTermsAndConditionsUrl());
+            Assert.Equal("http://127.0.0.1:18080/files/YandexToolbarSetup.exe", WithCountry(settings, StringVariables.GetDownloadToolbarLink));
+        }
+
+        static string WithCountry(InstallSettings settings, Func<string> read)
+        {
+            InstallSettings saved = InstallSettings.Settings;
+            InstallSettings.Settings = settings;
+            try
+            {
+                return read();
+            }
+            finally
+            {
+                InstallSettings.Settings = saved;
+            }
+        }
+
+        [Fact]
+        public void CommandLinesCarryTheFoldersAndTheToolbarChoices()
+        {
+            var settings = new InstallSettings { SetupFolder = "/opt/Video Converter", ShortcutsFolder = "Tools" };
+            Assert.Equal("/VERYSILENT /DIR=\"/opt/Video Converter\" /GROUP=\"Tools\"", settings.GetInstallProgramCommLineArgs());
+            Assert.Equal("/VERYSILENT /DIR=\"Zip Archiver\" /GROUP=\"Zip Archiver\"", settings.GetInstallHamsterFreeZipArchiverCommLineArgs());
+            Assert.Equal("/opt/Video Converter/VideoConverter.exe", settings.GetRunProgramFileName());
+
+            Assert.Equal("/tb=HET /toolbar=1 /defaultsearch=1 /homepage=1", settings.GetInstallToolbarCommLineArgs());
+            settings.ExpressInstall = false;
+            settings.SetHomePage = false;
+            Assert.Equal("/tb=HET /toolbar=1 /defaultsearch=1 /homepage=0", settings.GetInstallToolbarCommLineArgs());
+        }
     }
 }

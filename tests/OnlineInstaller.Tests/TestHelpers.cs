@@ -51,10 +51,56 @@ namespace OnlineInstaller.Tests
             throw new Exception("the web stand-in did not start");
         }
 
+        /// <summary>A folder served as the settings' download links: the stand-in installers.</summary>
+        public static string Downloads()
+        {
+            string www = TempDir();
+            Directory.CreateDirectory(Path.Combine(www, "files"));
+            foreach (string name in new[] { "VideoConverterSetup", "ZipArchiverSetup", "YandexToolbarSetup" })
+                File.Copy(Path.Combine(Root, "stubs", "SetupStandIn", "bin", "Debug", "net48", "SetupStandIn.exe"), Path.Combine(www, "files", name + ".exe"));
+            return www;
+        }
+
         public static void Stop(Process p)
         {
             p.Kill();
             p.WaitForExit();
+        }
+    }
+
+    /// <summary>
+    /// A wizard run with the web stand-in answering the country and serving the downloads, in a
+    /// folder of its own (the working folder and the application-data folder of the toolbar record).
+    /// </summary>
+    public abstract class WizardTest : IDisposable
+    {
+        protected readonly Process Web;
+        protected readonly StringWriter Log = new StringWriter();
+        protected readonly string Work = Env.TempDir();
+
+        protected WizardTest(string country = "us")
+        {
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            Environment.CurrentDirectory = Work;
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Work, "config"));
+            Web = Env.StartWeb("127.0.0.1 " + country + "\n", Env.Downloads());
+        }
+
+        protected string ToolbarRecord
+        {
+            get { return Path.Combine(Work, "config", "ToolbarStandIn", "toolbar.txt"); }
+        }
+
+        /// <summary>Page 1's Next, and the toolbar check that it runs for the Ask offer.</summary>
+        protected void NextFromPageOne(MainForm form)
+        {
+            Ui.Click(Ui.Page(form, 1), "_nextButton");
+            Ui.Pump(() => Ui.Page(form, 2).Visible);
+        }
+
+        public void Dispose()
+        {
+            Env.Stop(Web);
         }
     }
 
@@ -67,6 +113,8 @@ namespace OnlineInstaller.Tests
             Console.SetOut(console ?? new StringWriter());
             typeof(StringVariables).GetField("LanguageChanged", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             InstallSettings.Settings = new InstallSettings();
+            StringVariables.OfferInstallSelleTecZipArchiver = true;
+            typeof(InstallManager).GetField("_manager", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new InstallManager());
             var form = new MainForm();
             form.Show();
             Pump(() => Field<Control>(form, "_page01").Created);
