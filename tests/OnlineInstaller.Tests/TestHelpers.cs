@@ -167,9 +167,30 @@ namespace OnlineInstaller.Tests
         /// <summary>Raises a control's Click as a mouse click on it does.</summary>
         public static void Click(object owner, string control)
         {
-            var c = Field<Control>(owner, control);
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
+            object c = Field<object>(owner, control);
+            c.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(EventArgs) }, null).Invoke(c, new object[] { EventArgs.Empty });
             Application.DoEvents();
+        }
+
+        /// <summary>Answers the next modal dialogs (message boxes, the exit dialog) as clicks would.</summary>
+        public static void Answer(params DialogResult[] results)
+        {
+            var answers = new System.Collections.Generic.Queue<DialogResult>(results);
+            var answered = new System.Collections.Generic.List<Form>();
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.Modal && !answered.Contains(f))
+                    {
+                        answered.Add(f);
+                        f.DialogResult = answers.Dequeue();
+                        if (answers.Count == 0)
+                            timer.Stop();
+                        return;
+                    }
+            };
+            timer.Start();
         }
 
         public static string Text(object owner, string control)
