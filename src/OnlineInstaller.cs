@@ -305,8 +305,10 @@ namespace OnlineInstaller
                 }
             }
 
-            Hide();
+            // Mono maps the window again when ShowInTaskbar recreates it, so it is set before
+            // Hide.
             ShowInTaskbar = false;
+            Hide();
             _notifyIcon.ShowBalloonTip(3000);
         }
 
