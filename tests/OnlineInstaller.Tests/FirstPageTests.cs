@@ -11,40 +11,26 @@ using Xunit;
 
 namespace OnlineInstaller.Tests
 {
-    public class FirstPageTests
+    public class FirstPageTests : WizardTest
     {
-        public FirstPageTests()
-        {
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
-        }
-
         [Fact]
         public void StartShowsPageOneAndSendsTheStartRequests()
         {
-            var web = Env.StartWeb("127.0.0.1 us\n");
-            try
+            using (MainForm form = Ui.Start(Log))
             {
-                var console = new StringWriter();
-                using (MainForm form = Ui.Start(console))
-                {
-                    UserControl page = Ui.Shown(form);
-                    Assert.Same(Ui.Page(form, 1), page);
-                    Assert.Equal("Free Video Converter", Ui.Text(page, "_productLabel"));
-                    Assert.StartsWith("The video converter is easy to use.", Ui.Text(page, "_productDescriptionLabel"));
-                    Assert.Equal("Version 1.0.0.0", Ui.Text(form, "_textVersion"));
-                    Assert.Equal(601, form.BackgroundImage.Width);
-                    Assert.True(Ui.Field<Button>(form, "_hideButton").Visible && Ui.Field<Button>(form, "_closeButton").Visible);
+                UserControl page = Ui.Shown(form);
+                Assert.Same(Ui.Page(form, 1), page);
+                Assert.Equal("Free Video Converter", Ui.Text(page, "_productLabel"));
+                Assert.StartsWith("The video converter is easy to use.", Ui.Text(page, "_productDescriptionLabel"));
+                Assert.Equal("Version 1.0.0.0", Ui.Text(form, "_textVersion"));
+                Assert.Equal(601, form.BackgroundImage.Width);
+                Assert.True(Ui.Field<Button>(form, "_hideButton").Visible && Ui.Field<Button>(form, "_closeButton").Visible);
 
-                    string log = console.ToString();
-                    Assert.Contains("Ok - http://127.0.0.1:18080/ga/startpages?hosts=www.example.org,news.example.net,mail.example.com\n", log);
-                    Assert.Contains("Ok - http://127.0.0.1:18080/ga/installer,start,us,site,site\n", log);
-                    Assert.Contains("Ok - http://127.0.0.1:18080/stat/us/installer/start/7/1/" + OnlineInstallerSettings.Settings.InstallGuid + "\n", log);
-                    Assert.Equal("us", InstallSettings.Settings.Country);
-                }
-            }
-            finally
-            {
-                Env.Stop(web);
+                string log = Log.ToString();
+                Assert.Contains("Ok - http://127.0.0.1:18080/ga/startpages?hosts=www.example.org,news.example.net,mail.example.com\n", log);
+                Assert.Contains("Ok - http://127.0.0.1:18080/ga/installer,start,us,site,site\n", log);
+                Assert.Contains("Ok - http://127.0.0.1:18080/stat/us/installer/start/7/1/" + OnlineInstallerSettings.Settings.InstallGuid + "\n", log);
+                Assert.Equal("us", InstallSettings.Settings.Country);
             }
         }
 
@@ -52,54 +38,38 @@ namespace OnlineInstaller.Tests
         public void RussianSystemLanguageOpensInRussian()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU");
-            var web = Env.StartWeb("127.0.0.1 us\n");
-            try
+            using (MainForm form = Ui.Start())
             {
-                using (MainForm form = Ui.Start())
-                {
-                    Assert.Equal("Бесплатный видеоконвертер", Ui.Text(Ui.Page(form, 1), "_productLabel"));
-                    Assert.Equal("Русский", Ui.Text(Ui.Page(form, 1), "_languageLabel"));
-                }
-            }
-            finally
-            {
-                Env.Stop(web);
+                Assert.Equal("Бесплатный видеоконвертер", Ui.Text(Ui.Page(form, 1), "_productLabel"));
+                Assert.Equal("Русский", Ui.Text(Ui.Page(form, 1), "_languageLabel"));
             }
         }
 
         [Fact]
         public void LanguageMenuListsAllLanguagesAndSwitchesEveryPage()
         {
-            var web = Env.StartWeb("127.0.0.1 us\n");
-            try
+            using (MainForm form = Ui.Start())
             {
-                using (MainForm form = Ui.Start())
+                UserControl page = Ui.Page(form, 1);
+                var menu = Ui.Field<ContextMenuStrip>(page, "_contextMenu");
+                foreach (string opener in new[] { "_languageButton", "_languageLabel", "_languagePictureBox" })
                 {
-                    UserControl page = Ui.Page(form, 1);
-                    var menu = Ui.Field<ContextMenuStrip>(page, "_contextMenu");
-                    foreach (string opener in new[] { "_languageButton", "_languageLabel", "_languagePictureBox" })
-                    {
-                        Ui.Click(page, opener);
-                        Assert.True(menu.Visible, opener);
-                        menu.Close();
-                    }
-                    Assert.Equal(39, menu.Items.Count);
-                    Assert.Equal(new[] { "English" }, menu.Items.Cast<ToolStripItem>().Where(i => i.Font.Bold).Select(i => i.Text));
-
-                    Pick(menu, "Русский");
-                    Assert.Equal("Далее", Ui.Text(page, "_nextButton"));
-                    Assert.Equal("Назад", Ui.Text(Ui.Page(form, 2), "_backLinkLabel"));
-                    Assert.Equal("Обзор", Ui.Text(Ui.Page(form, 5), "_browseSetupFolderButton"));
-                    Assert.Equal("Установка видеоконвертера", form.Text);
-
-                    Pick(menu, "Deutsch");
-                    Assert.Equal("Deutsch", Ui.Text(page, "_languageLabel"));
-                    Assert.Equal("Далее", Ui.Text(page, "_nextButton"));
+                    Ui.Click(page, opener);
+                    Assert.True(menu.Visible, opener);
+                    menu.Close();
                 }
-            }
-            finally
-            {
-                Env.Stop(web);
+                Assert.Equal(39, menu.Items.Count);
+                Assert.Equal(new[] { "English" }, menu.Items.Cast<ToolStripItem>().Where(i => i.Font.Bold).Select(i => i.Text));
+
+                Pick(menu, "Русский");
+                Assert.Equal("Далее", Ui.Text(page, "_nextButton"));
+                Assert.Equal("Назад", Ui.Text(Ui.Page(form, 2), "_backLinkLabel"));
+                Assert.Equal("Обзор", Ui.Text(Ui.Page(form, 5), "_browseSetupFolderButton"));
+                Assert.Equal("Установка видеоконвертера", form.Text);
+
+                Pick(menu, "Deutsch");
+                Assert.Equal("Deutsch", Ui.Text(page, "_languageLabel"));
+                Assert.Equal("Далее", Ui.Text(page, "_nextButton"));
             }
         }
 
@@ -108,6 +78,32 @@ namespace OnlineInstaller.Tests
             ToolStripItem item = menu.Items.Cast<ToolStripItem>().Single(i => i.Text == text);
             typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(menu, new object[] { new ToolStripItemClickedEventArgs(item) });
+        }
+
+        [Fact]
+        public void HideMinimisesAndDraggingAPageMovesTheWindow()
+        {
+            using (MainForm form = Ui.Start())
+            {
+                UserControl page = Ui.Page(form, 1);
+                Point start = form.Location;
+                Ui.Mouse(page, "OnMouseDown", 100, 100);
+                Ui.Mouse(page, "OnMouseMove", 130, 120);
+                Ui.Mouse(page, "OnMouseUp", 130, 120);
+                Ui.Mouse(page, "OnMouseMove", 200, 200);
+                Assert.Equal(new Point(start.X + 30, start.Y + 20), form.Location);
+
+                Ui.Click(form, "_hideButton");
+                Ui.Pump(() => form.WindowState == FormWindowState.Minimized);
+            }
+        }
+    }
+
+    public class NoGeoAnswerTests
+    {
+        public NoGeoAnswerTests()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
         }
 
         [Fact]
@@ -133,38 +129,6 @@ namespace OnlineInstaller.Tests
                     Env.Stop(web);
                 }
             }
-        }
-
-        [Fact]
-        public void HideMinimisesAndDraggingAPageMovesTheWindow()
-        {
-            var web = Env.StartWeb("127.0.0.1 us\n");
-            try
-            {
-                using (MainForm form = Ui.Start())
-                {
-                    UserControl page = Ui.Page(form, 1);
-                    Point start = form.Location;
-                    Mouse(page, "OnMouseDown", 100, 100);
-                    Mouse(page, "OnMouseMove", 130, 120);
-                    Mouse(page, "OnMouseUp", 130, 120);
-                    Mouse(page, "OnMouseMove", 200, 200);
-                    Assert.Equal(new Point(start.X + 30, start.Y + 20), form.Location);
-
-                    Ui.Click(form, "_hideButton");
-                    Assert.Equal(FormWindowState.Minimized, form.WindowState);
-                }
-            }
-            finally
-            {
-                Env.Stop(web);
-            }
-        }
-
-        static void Mouse(Control page, string raise, int x, int y)
-        {
-            typeof(Control).GetMethod(raise, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(page, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
         }
     }
 }

@@ -193,6 +193,13 @@ namespace OnlineInstaller.Tests
             timer.Start();
         }
 
+        /// <summary>Raises a mouse event (OnMouseDown, OnMouseMove, OnMouseUp) on a control.</summary>
+        public static void Mouse(Control control, string raise, int x, int y)
+        {
+            typeof(Control).GetMethod(raise, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
         public static string Text(object owner, string control)
         {
             return Field<Control>(owner, control).Text;

@@ -69,9 +69,9 @@ namespace OnlineInstaller.Tests
 
                 var thumb = Ui.Field<PictureBox>(page, "_scrollPictureBox");
                 int top = thumb.Top;
-                Mouse(thumb, "OnMouseDown", 4, 4);
-                Mouse(thumb, "OnMouseMove", 4, 44);
-                Mouse(thumb, "OnMouseUp", 4, 44);
+                Ui.Mouse(thumb, "OnMouseDown", 4, 4);
+                Ui.Mouse(thumb, "OnMouseMove", 4, 44);
+                Ui.Mouse(thumb, "OnMouseUp", 4, 44);
                 Assert.Equal(top + 40, thumb.Top);
 
                 Ui.Click(page, "_backLinkLabel");
@@ -157,12 +157,6 @@ namespace OnlineInstaller.Tests
                 Ui.Click(Ui.Page(form, 4), "_backLinkLabel");
                 Assert.True(Ui.Page(form, 2).Visible);
             }
-        }
-
-        static void Mouse(Control control, string raise, int x, int y)
-        {
-            typeof(Control).GetMethod(raise, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
         }
     }
 
