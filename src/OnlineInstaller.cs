@@ -358,9 +358,27 @@ namespace OnlineInstaller
         {
             // Restores the taskbar entry removed when the form was hidden to the tray.
             if (!ShowInTaskbar)
+            {
                 ShowInTaskbar = true;
+                RestoreZOrder(this);
+            }
 
             Show();
+        }
+
+        /// <summary>
+        /// Mono stacks the child windows in reverse when ShowInTaskbar recreates the window.
+        /// Bringing each to the front, from the last to the first, restores the designer's order.
+        /// </summary>
+        static void RestoreZOrder(Control parent)
+        {
+            Control[] children = new Control[parent.Controls.Count];
+            parent.Controls.CopyTo(children, 0);
+            for (int i = children.Length - 1; i >= 0; i--)
+            {
+                RestoreZOrder(children[i]);
+                children[i].BringToFront();
+            }
         }
 
         void OnMainFormClosing(object sender, FormClosingEventArgs e)
