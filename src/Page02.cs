@@ -85,6 +85,20 @@ namespace OnlineInstaller
 
 			#region Scroll
 
+			FindLineStarts();
+
+			_scrollPictureBox.MouseDown += OnScrollButtonMouseDown;
+			_scrollPictureBox.MouseUp += OnScrollButtonMouseUp;
+			_scrollPictureBox.MouseMove += OnScrollButtonMouseMove;
+
+			_richTextBox.MouseWheel += OnRichTextBoxMouseWheel;
+			_richTextBox.SelectionChanged += OnRichTextBoxSelectionChanged;
+
+			#endregion
+		}
+
+		private void FindLineStarts()
+		{
 			// Records the character index where each visual line starts, found where a character's
 			// Y position changes. It must run after the text is assigned and uses the text box's
 			// size at that moment. If the first line holds characters 0 to 57, the list begins 0,
@@ -103,15 +117,6 @@ namespace OnlineInstaller
 			}
 
 			_linesCount = _lines.Count;
-
-			_scrollPictureBox.MouseDown += OnScrollButtonMouseDown;
-			_scrollPictureBox.MouseUp += OnScrollButtonMouseUp;
-			_scrollPictureBox.MouseMove += OnScrollButtonMouseMove;
-
-			_richTextBox.MouseWheel += OnRichTextBoxMouseWheel;
-			_richTextBox.SelectionChanged += OnRichTextBoxSelectionChanged;
-
-			#endregion
 		}
 
 		void OnRichTextBoxSelectionChanged(object sender, EventArgs e)
@@ -278,6 +283,11 @@ namespace OnlineInstaller
 
 			var pos = _lines[firstShownLine];
 
+			// From the end, scrolling back to the caret brings its line to the top, also where
+			// ScrollToCaret scrolls only as far as the caret needs (Mono).
+			_richTextBox.SelectionStart = _richTextBox.TextLength;
+			_richTextBox.ScrollToCaret();
+
 			_richTextBox.SelectionStart = pos;
 			_richTextBox.SelectionLength = 0;
 
@@ -291,6 +301,11 @@ namespace OnlineInstaller
 
 		private void GetCurrentShowLines()
 		{
+			// Mono lays the text out only once the box is shown, after the constructor found the
+			// line starts, so they are found again then.
+			if (_linesCount <= 1)
+				FindLineStarts();
+
 			try
 			{
 				// The character at the top-left corner gives the first visible line, and the one

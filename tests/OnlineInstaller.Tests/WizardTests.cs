@@ -73,6 +73,13 @@ namespace OnlineInstaller.Tests
                 Ui.Mouse(thumb, "OnMouseMove", 4, 44);
                 Ui.Mouse(thumb, "OnMouseUp", 4, 44);
                 Assert.Equal(top + 40, thumb.Top);
+                var text = Ui.Field<RichTextBox>(page, "_richTextBox");
+                Assert.True(text.GetCharIndexFromPosition(new Point(0, 0)) > 0);
+
+                typeof(Control).GetMethod("OnMouseWheel", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(text, new object[] { new MouseEventArgs(MouseButtons.None, 0, 10, 10, 120) });
+                Assert.Equal(top, thumb.Top);
+                Assert.Equal(0, text.GetCharIndexFromPosition(new Point(0, 0)));
 
                 Ui.Click(page, "_backLinkLabel");
                 Assert.True(Ui.Page(form, 1).Visible);
