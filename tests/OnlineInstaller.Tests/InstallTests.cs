@@ -9,18 +9,6 @@ namespace OnlineInstaller.Tests
 {
     public class InstallTests : WizardTest
     {
-        /// <summary>From page 1 to the toolbar offer, the archiver chosen or not.</summary>
-        MainForm ToToolbarOffer(bool archiver)
-        {
-            MainForm form = Ui.Start(Log);
-            NextFromPageOne(form);
-            Ui.Click(Ui.Page(form, 2), "_nextButton");
-            if (!archiver)
-                Ui.Click(Ui.Page(form, 3), "_archiverInstallationButton");
-            Ui.Click(Ui.Page(form, 3), "_nextButton");
-            return form;
-        }
-
         /// <summary>Pumps until page 7, noting each text that page 6's label showed.</summary>
         static List<string> WaitForPageSeven(MainForm form)
         {
@@ -119,12 +107,8 @@ namespace OnlineInstaller.Tests
         [Fact]
         public void RussiaDownloadsAndInstallsTheYandexToolbar()
         {
-            using (MainForm form = Ui.Start(Log))
+            using (MainForm form = ToToolbarOffer(false))
             {
-                Ui.Click(Ui.Page(form, 1), "_nextButton");
-                Ui.Click(Ui.Page(form, 2), "_nextButton");
-                Ui.Click(Ui.Page(form, 3), "_archiverInstallationButton");
-                Ui.Click(Ui.Page(form, 3), "_nextButton");
                 Ui.Click(Ui.Page(form, 4), "_nextButton");
                 Ui.Pump(() => Ui.Page(form, 7).Visible, 90000);
 
@@ -194,11 +178,7 @@ namespace OnlineInstaller.Tests
 
         MainForm ToFolders()
         {
-            MainForm form = Ui.Start(Log);
-            NextFromPageOne(form);
-            Ui.Click(Ui.Page(form, 2), "_nextButton");
-            Ui.Click(Ui.Page(form, 3), "_archiverInstallationButton");
-            Ui.Click(Ui.Page(form, 3), "_nextButton");
+            MainForm form = ToToolbarOffer(false);
             Ui.Click(Ui.Page(form, 4), "_customizationButton");
             Ui.Click(Ui.Page(form, 4), "_nextButton");
             Assert.True(Ui.Page(form, 5).Visible);

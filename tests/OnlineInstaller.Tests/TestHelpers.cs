@@ -98,6 +98,18 @@ namespace OnlineInstaller.Tests
             Ui.Pump(() => Ui.Page(form, 2).Visible);
         }
 
+        /// <summary>From page 1 to the toolbar offer, the archiver chosen or not.</summary>
+        protected MainForm ToToolbarOffer(bool archiver)
+        {
+            MainForm form = Ui.Start(Log);
+            NextFromPageOne(form);
+            Ui.Click(Ui.Page(form, 2), "_nextButton");
+            if (!archiver)
+                Ui.Click(Ui.Page(form, 3), "_archiverInstallationButton");
+            Ui.Click(Ui.Page(form, 3), "_nextButton");
+            return form;
+        }
+
         public void Dispose()
         {
             Env.Stop(Web);

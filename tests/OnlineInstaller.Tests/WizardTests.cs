@@ -117,11 +117,8 @@ namespace OnlineInstaller.Tests
         [Fact]
         public void ToolbarOfferSwitchesBetweenExpressAndCustomization()
         {
-            using (MainForm form = Ui.Start(Log))
+            using (MainForm form = ToToolbarOffer(true))
             {
-                NextFromPageOne(form);
-                Ui.Click(Ui.Page(form, 2), "_nextButton");
-                Ui.Click(Ui.Page(form, 3), "_nextButton");
                 UserControl page = Ui.Page(form, 4);
                 Assert.True(InstallSettings.Settings.ExpressInstall);
                 Assert.Equal("Install", Ui.Text(page, "_nextButton"));
