@@ -206,6 +206,10 @@ namespace OnlineInstaller
                 ProcessMultiPartDownload();
                 return;
             }
+
+            InvokeDownloadEvent(DownloaderEvents.SinglePartStarted);
+            InvokeDownloadStatusMessage("Single part download started");
+            ProcessSinglePartDownload();
         }
 
         private void ProcessSinglePartDownload()
@@ -220,7 +224,8 @@ namespace OnlineInstaller
                 wc.Headers.Add("user-agent", "Mozilla/4.0 (compatible; MSIE 8.0; Windows NT 6.1; Win64; x64; Trident/4.0; Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1; SV1) ; .NET CLR 2.0.50727; SLCC2; .NET CLR 3.5.30729; .NET CLR 3.0.30729; Media Center PC 6.0; Tablet PC 2.0; .NET4.0C; .NET4.0E)");
                 wc.DownloadProgressChanged += (WebClientDownloadProgressChanged);
                 wc.DownloadFileCompleted += (WebClientDownloadFileCompleted);
-                wc.DownloadFileAsync(new Uri(remoteFilename), localFilename);
+                // Waits for the download, so it is done when StartDownload returns.
+                wc.DownloadFileTaskAsync(new Uri(remoteFilename), localFilename).GetAwaiter().GetResult();
             }
             catch (Exception ex)
             {
@@ -235,7 +240,17 @@ namespace OnlineInstaller
 
         private void WebClientDownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+            {
+                // What arrived of the file is no result.
+                File.Delete(ResultFileName);
+                InvokeDownloadEvent(DownloaderEvents.DownloadFailed);
+                InvokeDownloadFailed(this);
+                return;
+            }
+            IsDownloadSuccessed = true;
             InvokeDownloadFileCompleted(ResultFileName);
+            InvokeDownloadEvent(DownloaderEvents.DownloadFinished);
         }
 
         private void ProcessMultiPartDownload()
@@ -244,6 +259,9 @@ namespace OnlineInstaller
 
             InvokeDownloadStatusMessage("Starting download in " + _threadCount + " threads.");
             ProcessMultiPartDownload(_repeatsCount);
+            // The failure is reported already; the parts downloaded so far stay for a resume.
+            if (!CheckIfAllPartsDownloaded())
+                return;
 
             InvokeDownloadStatusMessage("Merging temp files.");
             MergeParts();
@@ -259,7 +277,7 @@ namespace OnlineInstaller
                 if(!System.IO.File.Exists(curPartFileName))
                 {
                     var res = DownloadFileSync(_fileName, part.GetPartFileName(), part.BeginPos, part.EndPos, 10);
-                    if (res)
+                    if (!res)
                         lock (_locker)
                         {
                             _failsCount++;
@@ -401,6 +419,8 @@ namespace OnlineInstaller
                         remoteStream.ReadTimeout = 10000;
 
                         ProcessResponseStream(remoteStream, ref bytesProcessed, blockFileSize, ref downloadedFile); //Process the download
+                        if (bytesProcessed < blockFileSize)
+                            throw new IOException("The connection closed before the part was downloaded.");
                         ProgressIncreased(blockFileSize);
 
                         using (FileStream fs = File.Create(localFilename))
@@ -492,7 +512,7 @@ namespace OnlineInstaller
         private void ProgressBackend()
         {
             int progress = _downloadProgressLoadedBytes;
-            int progressPercentage = (progress * 100) / _fileSize;
+            int progressPercentage = (int)((long)progress * 100 / _fileSize);
             if (_downloadProgressPercentage == progressPercentage)
             {
                 return;

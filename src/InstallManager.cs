@@ -253,9 +253,10 @@ namespace OnlineInstaller
         {
             var fileDownloader = e.Result as FileDownloader;
 
+            // The downloader has retried already: the error page offers Retry.
             if (!fileDownloader.IsDownloadSuccessed)
             {
-                Start();
+                RaiseFailedEvent();
                 return;
             }
 
@@ -316,9 +317,10 @@ namespace OnlineInstaller
         {
             var fileDownloader = e.Result as FileDownloader;
 
+            // The downloader has retried already: the error page offers Retry.
             if (!fileDownloader.IsDownloadSuccessed)
             {
-                Start();
+                RaiseFailedEvent();
                 return;
             }
 
@@ -375,9 +377,10 @@ namespace OnlineInstaller
         {
             var fileDownloader = e.Result as FileDownloader;
 
+            // The downloader has retried already: the error page offers Retry.
             if (!fileDownloader.IsDownloadSuccessed)
             {
-                Start();
+                RaiseFailedEvent();
                 return;
             }
 
@@ -441,7 +444,7 @@ namespace OnlineInstaller
                         _installToolbarProcess.StartInfo.CreateNoWindow = true;
                         _installToolbarProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                         _installToolbarProcess.EnableRaisingEvents = true;
-                        _installToolbarProcess.Start();
+                        // Subscribed before Start, so an installer that exits at once is not missed.
                         _installToolbarProcess.Exited += (s, e) =>
                                                              {
                                                                  InstallSettings.Settings.IsToolbarInstalled = true;
@@ -457,6 +460,7 @@ namespace OnlineInstaller
 
                                                                  InstallHamsterFreeZipArchiver();
                                                              };
+                        _installToolbarProcess.Start();
                     }
                     catch (Exception ex)
                     {
@@ -488,10 +492,7 @@ namespace OnlineInstaller
                     _installHamsterFreeZipArchiverProcess.StartInfo.CreateNoWindow = true;
                     _installHamsterFreeZipArchiverProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                     _installHamsterFreeZipArchiverProcess.EnableRaisingEvents = true;
-                    _installHamsterFreeZipArchiverProcess.Start();
-
-                    MainForm.SendRequest(String.Format(StringVariables.RequestZipArchiverInstallBegin, InstallSettings.Settings.Geo, OnlineInstallerSettings.Settings.InstallGuid));
-
+                    // Subscribed before Start, so an installer that exits at once is not missed.
                     _installHamsterFreeZipArchiverProcess.Exited += (s, e) =>
                                                                         {
                                                                             MainForm.SendRequest(String.Format(StringVariables.RequestZipArchiverInstallEndForGA, InstallSettings.Settings.Geo));
@@ -499,6 +500,9 @@ namespace OnlineInstaller
 
                                                                             InstallProgram();
                                                                         };
+                    _installHamsterFreeZipArchiverProcess.Start();
+
+                    MainForm.SendRequest(String.Format(StringVariables.RequestZipArchiverInstallBegin, InstallSettings.Settings.Geo, OnlineInstallerSettings.Settings.InstallGuid));
                 }
                 catch (Exception ex)
                 {
@@ -525,8 +529,9 @@ namespace OnlineInstaller
                 _installProgramProcess.StartInfo.CreateNoWindow = true;
                 _installProgramProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 _installProgramProcess.EnableRaisingEvents = true;
-                _installProgramProcess.Start();
+                // Subscribed before Start, so an installer that exits at once is not missed.
                 _installProgramProcess.Exited += (s, e) => OnInstallCompleted();
+                _installProgramProcess.Start();
             }
             catch (Exception ex)
             {

@@ -786,11 +786,13 @@ namespace OnlineInstaller
         }
 
         /// <summary>
-        /// Call this once. Each call adds another pair of handlers, and RunWorkerAsync throws
-        /// InvalidOperationException while the worker is busy.
+        /// Called again after Retry when the check could not run; the handlers are added once.
+        /// RunWorkerAsync throws InvalidOperationException while the worker is busy.
         /// </summary>
         public void LoadRecources()
         {
+            _recouresLoaderBw.DoWork -= OnRecourcesLoaderBwDoWork;
+            _recouresLoaderBw.RunWorkerCompleted -= OnRecourcesLoaderBwRunWorkerCompleted;
             _recouresLoaderBw.DoWork += OnRecourcesLoaderBwDoWork;
             _recouresLoaderBw.RunWorkerCompleted += OnRecourcesLoaderBwRunWorkerCompleted;
             _recouresLoaderBw.RunWorkerAsync();
@@ -841,6 +843,14 @@ namespace OnlineInstaller
 
         void OnRecourcesLoaderBwRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // A check that could not run shows the error page, whose Retry returns to page 1.
+            if (e.Error != null)
+            {
+                InstallSettings.Settings.ExceptionMessage = e.Error.Message;
+                MoveToErrorPageFromFirstPage();
+                return;
+            }
+
             // Set before advancing so that the page shown next sees the check as done.
             InstallSettings.Settings.IsToolbarChecked = true;
                         

@@ -124,7 +124,7 @@ namespace OnlineInstaller
             string countryInfo = UserGeoLocator.GetUserCountryByZugo();
             // An empty reply counts as no internet access. The error page is shown and the method
             // returns, so no language menu is built and no start requests are sent.
-            if (countryInfo == "") { InstallSettings.Settings.ExceptionMessage = StringVariables.NoInternetAccess; (ParentForm as MainForm).MoveToErrorPageFromFirstPage(); return; } else InstallSettings.Settings.Country = countryInfo.ToLower();
+            if (countryInfo == "") { InstallSettings.Settings.ExceptionMessage = StringVariables.NoInternetAccess; (ParentForm as MainForm).MoveToErrorPageFromFirstPage(); return; } else InstallSettings.Settings.Country = countryInfo.ToLowerInvariant();
 
             var language = CultureInfo.CurrentCulture.TwoLetterISOLanguageName.ToLower();
             // Falls back to "en" when the system language has no entry, so the later
@@ -162,6 +162,9 @@ namespace OnlineInstaller
         {
             _languageLabel.Text = e.ClickedItem.Text;
             InstallSettings.Settings.Language = e.ClickedItem.Tag.ToString();
+            // The chosen language is shown in bold, as CompleteLanguagesContextMenu marks it.
+            foreach (ToolStripItem item in _contextMenu.Items)
+                item.Font = item == e.ClickedItem ? new Font(_contextMenu.Font, FontStyle.Bold) : _contextMenu.Font;
             // Any error loading the flag is ignored. The label and the chosen language are already
             // updated.
             try

@@ -144,6 +144,11 @@ namespace OnlineInstaller
 
 			// SetFirstShowLine detaches the selection handler, so the thumb is moved here instead.
 			OnRichTextBoxSelectionChanged(null, EventArgs.Empty);
+
+			// The page jump above replaces the text box's own scrolling.
+			var handled = e as HandledMouseEventArgs;
+			if (handled != null)
+				handled.Handled = true;
 		}
 
 		void OnPage02Load(object sender, EventArgs e)

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 namespace OnlineInstaller
@@ -15,9 +16,13 @@ namespace OnlineInstaller
             DoubleBuffered        = true;
 
             // RootFolder is set before SelectedPath, and it limits browsing to the Start-menu
-            // Programs folder and its subfolders.
-            _chooseShortcutsFolder.RootFolder   = Environment.SpecialFolder.Programs;
-            _chooseShortcutsFolder.SelectedPath = InstallSettings.Settings.ShortcutsFolder;
+            // Programs folder and its subfolders. The setting is relative to that folder, the
+            // dialog wants a full path. Mono has no Programs folder on Linux (its dialog fails on
+            // the empty root), so there it browses from its default root.
+            string programs = Environment.GetFolderPath(Environment.SpecialFolder.Programs);
+            if (programs != "")
+                _chooseShortcutsFolder.RootFolder   = Environment.SpecialFolder.Programs;
+            _chooseShortcutsFolder.SelectedPath = Path.Combine(programs, InstallSettings.Settings.ShortcutsFolder);
         }
 
         private void InitializeEvents()

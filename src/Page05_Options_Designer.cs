@@ -34,6 +34,11 @@ namespace OnlineInstaller
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                _chooseSetupFolder.Dispose();
+                _chooseShortcutsFolder.Dispose();
+            }
             base.Dispose(disposing);
         }
 

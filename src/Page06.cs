@@ -106,7 +106,10 @@ namespace OnlineInstaller
             e.Cancel = true;
             try
             {
-                Process.Start(url);
+                // Only web addresses go to the browser: the shell would run a file or another
+                // protocol's handler that the content points at.
+                if (e.Url.Scheme == Uri.UriSchemeHttp || e.Url.Scheme == Uri.UriSchemeHttps)
+                    Process.Start(url);
             }
             catch
             {
@@ -198,8 +201,6 @@ namespace OnlineInstaller
 
         private void UpdateDownloadAndInstallStateInfo()
         {
-            _statusMessage = "";
-
             if (InstallManager.Manager.Downloading)
             {
                 int currentItem = 1;
@@ -249,6 +250,9 @@ namespace OnlineInstaller
 
                 _downloadingStateLabel.Text = StringVariables.InstallingText + string.Format(@" {0}... {1}", currentPosition, _statusMessage);
             }
+
+            // Shown once: the next update without a status change shows none.
+            _statusMessage = "";
 
             _progressBarFullPictureBox.Width = _progressBarEmptyPictureBox.Width * _progressPercentage / 100;
             Application.DoEvents();
@@ -319,6 +323,10 @@ namespace OnlineInstaller
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                _timer.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -80,7 +80,10 @@ namespace OnlineInstaller
             e.Cancel = true;
             try
             {
-                Process.Start(url);
+                // Only web addresses go to the browser: the shell would run a file or another
+                // protocol's handler that the content points at.
+                if (e.Url.Scheme == Uri.UriSchemeHttp || e.Url.Scheme == Uri.UriSchemeHttps)
+                    Process.Start(url);
             }
             catch
             {

@@ -35,7 +35,8 @@ namespace OnlineInstaller
                 {
                     moveRes = enumerator.MoveNext();
 
-                    items[i] = enumerator.Current;
+                    if (moveRes)
+                        items[i] = enumerator.Current;
                 }
                 if (moveRes)
                 {
@@ -43,11 +44,23 @@ namespace OnlineInstaller
                     asyncResults.Add(res);
                 }
             }
+            // Every worker is awaited before the first failure is rethrown.
+            Exception error = null;
             foreach (IAsyncResult res in asyncResults)
             {
-                del.EndInvoke(res);
+                try
+                {
+                    del.EndInvoke(res);
+                }
+                catch (Exception ex)
+                {
+                    error = error ?? ex;
+                }
                 res.AsyncWaitHandle.Close();
             }
+            enumerator.Dispose();
+            if (error != null)
+                throw error;
         }
 
         private delegate void InvokeAsync<T>(IEnumerator<T> enumerator, Action<T> achtion, T item, object syncRoot, int i);
@@ -65,7 +78,8 @@ namespace OnlineInstaller
                 lock (syncRoot)
                 {
                     moveRes = enumerator.MoveNext();
-                    item = enumerator.Current;
+                    if (moveRes)
+                        item = enumerator.Current;
                 }
             }
         }

@@ -205,6 +205,7 @@ namespace OnlineInstaller
                 // Read after the using block, so the file stream has been flushed and closed.
                 // ReadAllText honours a byte-order mark and otherwise decodes as UTF-8.
                 _languageFileContent = File.ReadAllText(pathLanguageFile);
+                File.Delete(pathLanguageFile);
             }
 
             // Order matters: parsing fills _signatures, SetSignatures copies from it, and only

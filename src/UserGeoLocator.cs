@@ -38,7 +38,7 @@ namespace OnlineInstaller
                     using (StreamReader sr = new StreamReader(stream))
                         result = sr.ReadToEnd();
                     
-                    string resultlower = result.ToLower();
+                    string resultlower = result.ToLowerInvariant();
                     return resultlower;
                 }
                 catch (Exception)

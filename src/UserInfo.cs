@@ -32,9 +32,9 @@ namespace OnlineInstaller
                 {
                     homePage += new Uri(uri).Host + ",";
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    homePage += ex.InnerException + ",";
+                    // An address that is not absolute has no host to report: it is left out.
                 }
             } 
 

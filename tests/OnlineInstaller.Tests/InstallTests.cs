@@ -32,7 +32,8 @@ namespace OnlineInstaller.Tests
                 Assert.True(Ui.Page(form, 6).Visible);
                 List<string> shown = WaitForPageSeven(form);
 
-                Assert.Contains("Downloading 1/2... (100%) ", shown);
+                Assert.Contains("Downloading 1/2... (0%) Multipart download started", shown);
+                Assert.Contains(shown, text => text.StartsWith("Downloading 1/2... (100%) "));
                 Assert.Contains(shown, text => text.StartsWith("Installing "));
                 Assert.Equal("", InstallSettings.Settings.ExceptionMessage);
                 Assert.Equal("Exit", Ui.Text(Ui.Page(form, 7), "_exitButton"));

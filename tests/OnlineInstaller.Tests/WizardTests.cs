@@ -49,6 +49,34 @@ namespace OnlineInstaller.Tests
         }
 
         [Fact]
+        public void ToolbarCheckThatCannotRunShowsTheErrorAndRetryReturnsToPageOne()
+        {
+            string check = Path.Combine(Path.GetTempPath(), "ToolbarCheck.exe");
+            File.Delete(check);
+            Directory.CreateDirectory(check);
+            using (MainForm form = Ui.Start(Log))
+            {
+                UserControl error = Ui.Page(form, 7);
+                try
+                {
+                    Ui.Click(Ui.Page(form, 1), "_nextButton");
+                    Ui.Pump(() => error.Visible);
+                    Assert.Equal("Retry", Ui.Text(error, "_exitButton"));
+                    Assert.False(InstallSettings.Settings.IsToolbarChecked);
+                }
+                finally
+                {
+                    Directory.Delete(check);
+                }
+
+                Ui.Click(error, "_exitButton");
+                Assert.True(Ui.Page(form, 1).Visible);
+                NextFromPageOne(form);
+                Assert.True(InstallSettings.Settings.IsToolbarChecked);
+            }
+        }
+
+        [Fact]
         public void LicenceAcceptanceGatesNextAndBackReturns()
         {
             using (MainForm form = Ui.Start(Log))
