@@ -21,7 +21,7 @@ namespace OnlineInstaller
 		{
             this.DoubleBuffered = true;
 
-            Load += OnPage04Load;
+            Load += OnPage03Load;
 
 			_termsAndConditionsLinkLabel.LinkClicked += (s, e) =>
 			{
@@ -66,9 +66,9 @@ namespace OnlineInstaller
 			};
 		}
 
-		void OnPage04Load(object sender, EventArgs e)
+		void OnPage03Load(object sender, EventArgs e)
 		{
-            Load -= OnPage04Load;
+            Load -= OnPage03Load;
 
 			MainForm.SetButtonProperties(_archiverInstallationButton);
 

@@ -185,7 +185,7 @@ namespace OnlineInstaller
             this._border_4_2PictureBox.TabIndex = 13;
             this._border_4_2PictureBox.TabStop = false;
             // 
-            // Page04
+            // Page05
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -204,7 +204,7 @@ namespace OnlineInstaller
             this.Controls.Add(this._border_4_1PictureBox);
             this.MaximumSize = new System.Drawing.Size(601, 402);
             this.MinimumSize = new System.Drawing.Size(601, 402);
-            this.Name = "Page04";
+            this.Name = "Page05";
             this.Size = new System.Drawing.Size(599, 400);
             ((System.ComponentModel.ISupportInitialize)(this._border_4_1PictureBox)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this._border_4_2PictureBox)).EndInit();

@@ -422,7 +422,7 @@ namespace OnlineInstaller
             this.Controls.Add(this._progressBarEmptyPictureBox);
             this.MaximumSize = new System.Drawing.Size(601, 402);
             this.MinimumSize = new System.Drawing.Size(601, 402);
-            this.Name = "Page05";
+            this.Name = "Page06";
             this.Size = new System.Drawing.Size(599, 400);
             ((System.ComponentModel.ISupportInitialize)(this._border_5PictureBox)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this._progressBarFullPictureBox)).EndInit();

@@ -109,7 +109,7 @@ namespace OnlineInstaller
 
         private void InitializeEvents()
         {
-            Load += OnPage06Load;
+            Load += OnPage07Load;
 
             _launchButton.Click += (s, e) => SetLaunch(!_launch);
 
@@ -160,9 +160,9 @@ namespace OnlineInstaller
 
         #region Apply text and image resources
 
-        private void OnPage06Load(object sender, EventArgs e)
+        private void OnPage07Load(object sender, EventArgs e)
         {
-            Load -= OnPage06Load;
+            Load -= OnPage07Load;
 
             SetLaunch(true);
 
@@ -334,7 +334,7 @@ namespace OnlineInstaller
             this.Controls.Add(this._labelError);
             this.MaximumSize = new System.Drawing.Size(601, 402);
             this.MinimumSize = new System.Drawing.Size(601, 402);
-            this.Name = "Page06";
+            this.Name = "Page07";
             this.Size = new System.Drawing.Size(599, 400);
             ((System.ComponentModel.ISupportInitialize)(this._border_5PictureBox)).EndInit();
             this._webBrowserPanel.ResumeLayout(false);
