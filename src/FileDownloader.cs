@@ -15,11 +15,11 @@ namespace OnlineInstaller
     {
         #region Delegates
 
-        public delegate void FinishHander(string fileName);
-        public delegate void ExceptionHander(FileDownloader downloader, string exceptionMessage);
-        public delegate void DownloadFailedHander(FileDownloader downloader);
-        public delegate void StatusMessageHander(string statusMessage);
-        public delegate void StatusEventHander(DownloaderEvents downloaderEvents);
+        public delegate void FinishHandler(string fileName);
+        public delegate void ExceptionHandler(FileDownloader downloader, string exceptionMessage);
+        public delegate void DownloadFailedHandler(FileDownloader downloader);
+        public delegate void StatusMessageHandler(string statusMessage);
+        public delegate void StatusEventHandler(DownloaderEvents downloaderEvents);
         public delegate void DownloadProgressChangedHandler(int progressPercentage);
 
         #endregion
@@ -43,45 +43,45 @@ namespace OnlineInstaller
         #endregion
 
         #region Events
-        public event FinishHander DownloadFileCompleted;
+        public event FinishHandler DownloadFileCompleted;
         private void InvokeDownloadFileCompleted(string fileName)
         {
-            FinishHander handler = DownloadFileCompleted;
+            FinishHandler handler = DownloadFileCompleted;
             if (handler != null) handler(fileName);
         }
 
-        public event ExceptionHander DownloadException;
+        public event ExceptionHandler DownloadException;
         private void InvokeDownloadException(FileDownloader downloader, string exceptionMessage)
         {
-            ExceptionHander handler = DownloadException;
+            ExceptionHandler handler = DownloadException;
             if (handler != null) handler(downloader, exceptionMessage);
         }
 
-        public event DownloadFailedHander DownloadFailed;
+        public event DownloadFailedHandler DownloadFailed;
         private void InvokeDownloadFailed(FileDownloader downloader)
         {
-            DownloadFailedHander handler = DownloadFailed;
+            DownloadFailedHandler handler = DownloadFailed;
             if (handler != null) handler(downloader);
         }
 
-        public event DownloadFailedHander DownloadPartFailed;
+        public event DownloadFailedHandler DownloadPartFailed;
         private void InvokeDownloadPartFailed(FileDownloader downloader)
         {
-            DownloadFailedHander handler = DownloadPartFailed;
+            DownloadFailedHandler handler = DownloadPartFailed;
             if (handler != null) handler(downloader);
         }
 
-        public event StatusMessageHander DownloadStatusMessage;
+        public event StatusMessageHandler DownloadStatusMessage;
         private void InvokeDownloadStatusMessage(string statusMessage)
         {
-            StatusMessageHander handler = DownloadStatusMessage;
+            StatusMessageHandler handler = DownloadStatusMessage;
             if (handler != null) handler(statusMessage);
         }
 
-        public event StatusEventHander DownloadEvent;
+        public event StatusEventHandler DownloadEvent;
         private void InvokeDownloadEvent(DownloaderEvents downloaderEvents)
         {
-            StatusEventHander handler = DownloadEvent;
+            StatusEventHandler handler = DownloadEvent;
             if (handler != null) handler(downloaderEvents);
         }
 
@@ -494,7 +494,7 @@ namespace OnlineInstaller
                     }
                 }
             );
-            ProgreesRewrite(downloadedPartsLength);
+            ProgressRewrite(downloadedPartsLength);
         }
 
         private void ProgressIncreased(int blockSize)
@@ -503,7 +503,7 @@ namespace OnlineInstaller
             ProgressBackend();
         }
 
-        private void ProgreesRewrite(int value)
+        private void ProgressRewrite(int value)
         {
             Interlocked.Exchange(ref _downloadProgressLoadedBytes, value); //Thread safe assign and return
             ProgressBackend();

@@ -143,7 +143,7 @@ namespace OnlineInstaller
             if (InstallSettings.Settings.IsInstallAsk && !InstallSettings.Settings.IsToolbarInstalled)
             {
                 _toolbarDownloaded = true;
-                ResoucesLoader.GetToolbarFile();
+                ResourcesLoader.GetToolbarFile();
             }
 
             if (!_toolbarDownloaded && InstallSettings.Settings.InstallOffer)

@@ -136,7 +136,7 @@ namespace OnlineInstaller
         /// </summary>
         int _currentPage = 1;
 
-        readonly BackgroundWorker _recouresLoaderBw = new BackgroundWorker();
+        readonly BackgroundWorker _resourcesLoaderBw = new BackgroundWorker();
 
         #endregion
 
@@ -296,8 +296,8 @@ namespace OnlineInstaller
 
             if (InstallManager.Manager.AllowClose || InstallSettings.Settings.IsInstallYandex)
             {
-                string messagejBoxMessage = InstallSettings.Settings.IsInstallYandex ? "Уверены?" : "Sure?";
-                DialogResult dialogResult = MessageBox.Show(messagejBoxMessage, StringVariables.ProductLabelText, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+                string messageBoxMessage = InstallSettings.Settings.IsInstallYandex ? "Уверены?" : "Sure?";
+                DialogResult dialogResult = MessageBox.Show(messageBoxMessage, StringVariables.ProductLabelText, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
                 if (dialogResult == DialogResult.Yes)
                 {
                     CloseProgram();
@@ -547,7 +547,7 @@ namespace OnlineInstaller
             }
         }
 
-        public void MoveToPrevoiusPage()
+        public void MoveToPreviousPage()
         {
             if (_currentPage == 1)
                 return;
@@ -789,22 +789,22 @@ namespace OnlineInstaller
         /// Called again after Retry when the check could not run; the handlers are added once.
         /// RunWorkerAsync throws InvalidOperationException while the worker is busy.
         /// </summary>
-        public void LoadRecources()
+        public void LoadResources()
         {
-            _recouresLoaderBw.DoWork -= OnRecourcesLoaderBwDoWork;
-            _recouresLoaderBw.RunWorkerCompleted -= OnRecourcesLoaderBwRunWorkerCompleted;
-            _recouresLoaderBw.DoWork += OnRecourcesLoaderBwDoWork;
-            _recouresLoaderBw.RunWorkerCompleted += OnRecourcesLoaderBwRunWorkerCompleted;
-            _recouresLoaderBw.RunWorkerAsync();
+            _resourcesLoaderBw.DoWork -= OnResourcesLoaderBwDoWork;
+            _resourcesLoaderBw.RunWorkerCompleted -= OnResourcesLoaderBwRunWorkerCompleted;
+            _resourcesLoaderBw.DoWork += OnResourcesLoaderBwDoWork;
+            _resourcesLoaderBw.RunWorkerCompleted += OnResourcesLoaderBwRunWorkerCompleted;
+            _resourcesLoaderBw.RunWorkerAsync();
         }
 
         /// <summary>
         /// Runs on the worker thread. WaitForExit has no timeout, so the wizard stays on this step
         /// until the check program exits.
         /// </summary>
-        static void OnRecourcesLoaderBwDoWork(object sender, DoWorkEventArgs e)
+        static void OnResourcesLoaderBwDoWork(object sender, DoWorkEventArgs e)
         {
-            ResoucesLoader.GetToolbarCheckFiles();
+            ResourcesLoader.GetToolbarCheckFiles();
 
             using (var p = new Process())
             {
@@ -841,7 +841,7 @@ namespace OnlineInstaller
             }
         }
 
-        void OnRecourcesLoaderBwRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        void OnResourcesLoaderBwRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // A check that could not run shows the error page, whose Retry returns to page 1.
             if (e.Error != null)

@@ -56,11 +56,11 @@ namespace OnlineInstaller
                 else if (_accept)
                 {
                     // Clearing _accept greys the button and makes further clicks do nothing, so
-                    // LoadRecources starts only once. ApplyTextAndImageResources sets _accept back
+                    // LoadResources starts only once. ApplyTextAndImageResources sets _accept back
                     // to true.
                     SetAccept(false);
                     _nextButton.Text += " ...";
-                    (ParentForm as MainForm).LoadRecources();
+                    (ParentForm as MainForm).LoadResources();
                 }
             };
 

@@ -49,7 +49,7 @@ namespace OnlineInstaller
 
 			_backLinkLabel.Click += (s, e) =>
 			{
-				(ParentForm as MainForm).MoveToPrevoiusPage();
+				(ParentForm as MainForm).MoveToPreviousPage();
 			};
 
 			_acceptButton.Click += (s, e) =>

@@ -50,7 +50,7 @@ namespace OnlineInstaller
 
 			_backLinkLabel.Click += (s, e) =>
 			{
-				(ParentForm as MainForm).MoveToPrevoiusPage();
+				(ParentForm as MainForm).MoveToPreviousPage();
 			};
 
 			_archiverInstallationButton.Click += (s, e) =>

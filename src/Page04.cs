@@ -61,7 +61,7 @@ namespace OnlineInstaller {
             };
 
             this._backLinkLabel.Click += delegate(System.Object s, System.EventArgs e) {
-                (this.ParentForm as MainForm).MoveToPrevoiusPage();
+                (this.ParentForm as MainForm).MoveToPreviousPage();
             };
 
             this._expressInstallationButton.Click += delegate(System.Object s, System.EventArgs e) {

@@ -33,7 +33,7 @@ namespace OnlineInstaller
             _nextButton.MouseLeave      += (s, e) => { _nextButton.BackgroundImage = ImagesResources.Next;    };
             _nextButton.Click           += (s, e) => { (ParentForm as MainForm).MoveToNextPage();             };
 
-            _backLinkLabel.Click        += (s, e) => { (ParentForm as MainForm).MoveToPrevoiusPage();         };
+            _backLinkLabel.Click        += (s, e) => { (ParentForm as MainForm).MoveToPreviousPage();         };
 
             _browseSetupFolderButton.MouseEnter += (s, e) => { _browseSetupFolderButton.BackgroundImage = ImagesResources.OverBrowse; };
             _browseSetupFolderButton.MouseLeave += (s, e) => { _browseSetupFolderButton.BackgroundImage = ImagesResources.Browse;     };

@@ -136,7 +136,7 @@ namespace OnlineInstaller
                 }
                 else
                 {
-                    (ParentForm as MainForm).MoveToPrevoiusPage();
+                    (ParentForm as MainForm).MoveToPreviousPage();
                 }
             }
             else

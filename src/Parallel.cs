@@ -63,7 +63,7 @@ namespace OnlineInstaller
                 throw error;
         }
 
-        private delegate void InvokeAsync<T>(IEnumerator<T> enumerator, Action<T> achtion, T item, object syncRoot, int i);
+        private delegate void InvokeAsync<T>(IEnumerator<T> enumerator, Action<T> action, T item, object syncRoot, int i);
 
         private static void InvokeAction<T>(IEnumerator<T> enumerator, Action<T> action, T item, object syncRoot, int i)
         {

@@ -7,7 +7,7 @@ namespace OnlineInstaller
 {
     public class UserGeoLocator
     {
-        public delegate void ExceptionHander(UserGeoLocator geoLocator, string exceptionMessage);       
+        public delegate void ExceptionHandler(UserGeoLocator geoLocator, string exceptionMessage);       
 
         public string CountryCode;
         public string CountryName;

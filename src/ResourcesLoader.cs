@@ -7,7 +7,7 @@ namespace OnlineInstaller
     /// Writes the toolbar files embedded in the installer to the temp folder and records their
     /// paths in InstallSettings.Settings.
     /// </summary>
-    public static class ResoucesLoader
+    public static class ResourcesLoader
     {
         public static void GetToolbarCheckFiles()
         {
