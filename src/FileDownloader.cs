@@ -200,7 +200,7 @@ namespace OnlineInstaller
 
             if (_canResume)
             {
-                _partSize = 536576 * 1;
+                _partSize = 536576;
                 InvokeDownloadEvent(DownloaderEvents.MultiPartStarted);
                 InvokeDownloadStatusMessage("Multipart download started");
                 ProcessMultiPartDownload();
@@ -328,8 +328,7 @@ namespace OnlineInstaller
                 {
                     endPos = _fileSize;
                 }
-                string resultFileName = ResultFileName;
-                listOfParts.Add(new PartFileName(resultFileName, beginPos, endPos));
+                listOfParts.Add(new PartFileName(ResultFileName, beginPos, endPos));
 
                 counter = counter + _partSize;
             }
@@ -522,11 +521,11 @@ namespace OnlineInstaller
 
             const int kb = 1024;
             const int mb = 1024 * 1024;
-            if ((_downloadProgressLoadedBytes / 1024) < 1024)
+            if ((_downloadProgressLoadedBytes / kb) < 1024)
             {
                 InvokeDownloadStatusMessage(string.Format("Downloaded {0} kilobytes from {1}.", progress / kb, _fileSize / kb));
             }
-            else if ((_downloadProgressLoadedBytes / 1024) >= 1024)
+            else if ((_downloadProgressLoadedBytes / kb) >= 1024)
             {
                 InvokeDownloadStatusMessage(string.Format("Downloaded {0} megabytes from {1}.", progress / mb, _fileSize / mb));
             }

@@ -394,7 +394,7 @@ namespace OnlineInstaller
             MainForm.SendRequest(String.Format(StringVariables.RequestProgramDownloadEnd, InstallSettings.Settings.Geo, OnlineInstallerSettings.Settings.InstallGuid));
 
             _downloadProgramSize = 0;
-            if (InstallSettings.Settings.InstallOffer || InstallSettings.Settings.InstallOffer)
+            if (InstallSettings.Settings.InstallOffer)
             {
                 try
                 {

@@ -169,8 +169,7 @@ namespace OnlineInstaller
             // updated.
             try
             {
-                var img = (Image)FlagsImagesResources.ResourceManager.GetObject(InstallSettings.Settings.Language);
-                _languagePictureBox.BackgroundImage = img;
+                _languagePictureBox.BackgroundImage = (Image)FlagsImagesResources.ResourceManager.GetObject(InstallSettings.Settings.Language);
             }
             catch { };
         }
@@ -212,8 +211,7 @@ namespace OnlineInstaller
                 // image.
                 try
                 {
-                    var image = (Image)FlagsImagesResources.ResourceManager.GetObject(_languages.Keys[i]);
-                    item.Image = image;
+                    item.Image = (Image)FlagsImagesResources.ResourceManager.GetObject(_languages.Keys[i]);
                 }
                 catch { };
 
@@ -221,8 +219,7 @@ namespace OnlineInstaller
             }
 
             _languageLabel.Text = _languages[InstallSettings.Settings.Language];
-            var img = (Image)FlagsImagesResources.ResourceManager.GetObject(InstallSettings.Settings.Language);
-            _languagePictureBox.BackgroundImage = img;
+            _languagePictureBox.BackgroundImage = (Image)FlagsImagesResources.ResourceManager.GetObject(InstallSettings.Settings.Language);
         }
 
         public void ApplyTextAndImageResources()
@@ -245,8 +242,7 @@ namespace OnlineInstaller
             _border1_2PictureBox.BackgroundImage = ImagesResources.Border_1_2;
             _border1_2PictureBox.BackgroundImageLayout = ImageLayout.None;
             _languageLabel.Text = _languages[InstallSettings.Settings.Language];
-            var img = (Image)FlagsImagesResources.ResourceManager.GetObject(InstallSettings.Settings.Language);
-            _languagePictureBox.BackgroundImage = img;
+            _languagePictureBox.BackgroundImage = (Image)FlagsImagesResources.ResourceManager.GetObject(InstallSettings.Settings.Language);
             _languagePictureBox.BackgroundImageLayout = ImageLayout.Center;
         }
 

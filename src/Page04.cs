@@ -125,7 +125,7 @@ namespace OnlineInstaller {
             } else {
                 button = sender as Button;
             }
-            button.Tag = !(((bool)(button.Tag)));
+            button.Tag = !(bool)button.Tag;
 
             if (button == this._searchToolbarButton) {
                 InstallSettings.Settings.InstallSearchToolbar = (bool)button.Tag;
@@ -197,8 +197,6 @@ namespace OnlineInstaller {
             base.Dispose(disposing);
         }
 
-        static LinkLabelLinkClickedEventHandler cachedLinkClickedHandler;
-
         private void InitializeComponent() {
             this._backLinkLabel = new System.Windows.Forms.LinkLabel();
             this._customizationButton = new System.Windows.Forms.Button();
@@ -236,7 +234,7 @@ namespace OnlineInstaller {
             // 
             this._customizationButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this._customizationButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this._customizationButton.Location = new System.Drawing.Point(31, 235 + 1);
+            this._customizationButton.Location = new System.Drawing.Point(31, 236);
             this._customizationButton.Name = "_customizationButton";
             this._customizationButton.Size = new System.Drawing.Size(17, 17);
             this._customizationButton.TabIndex = 8;

@@ -27,7 +27,7 @@ namespace OnlineInstaller
 
         private void InitializeEvents()
         {
-            Load                        += new EventHandler(OnPage05Load);
+            Load                        += OnPage05Load;
             
             _nextButton.MouseEnter      += (s, e) => { _nextButton.BackgroundImage = ImagesResources.OverNext; };
             _nextButton.MouseLeave      += (s, e) => { _nextButton.BackgroundImage = ImagesResources.Next;    };
@@ -72,7 +72,7 @@ namespace OnlineInstaller
         private void OnPage05Load(object sender, EventArgs e)
         {
             // Detaches itself so the button setup below runs only on the first Load.
-            Load -= new EventHandler(OnPage05Load);
+            Load -= OnPage05Load;
 
             MainForm.SetButtonProperties(_nextButton);
             MainForm.SetButtonProperties(_browseSetupFolderButton);

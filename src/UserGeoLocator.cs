@@ -38,8 +38,7 @@ namespace OnlineInstaller
                     using (StreamReader sr = new StreamReader(stream))
                         result = sr.ReadToEnd();
                     
-                    string resultlower = result.ToLowerInvariant();
-                    return resultlower;
+                    return result.ToLowerInvariant();
                 }
                 catch (Exception)
                 {

@@ -170,12 +170,12 @@ namespace OnlineInstaller
                     // The length is in bytes and each UTF-16 char takes two, so 12 bytes give 6
                     // chars, including the terminator that the next line trims.
                     retVal = Marshal.PtrToStringAuto(valueBuffer, valueBufferLength / 2);
-                    retVal = ((string)(retVal)).TrimEnd(new char[] { '\0' });
+                    retVal = ((string)retVal).TrimEnd(new char[] { '\0' });
                     break;
                 case 6://REG_LINK
                     typeOfValue = typeof(string);
                     retVal = Marshal.PtrToStringUni(valueBuffer, valueBufferLength / 2);
-                    retVal = ((string)(retVal)).TrimEnd(new char[] { '\0' });
+                    retVal = ((string)retVal).TrimEnd(new char[] { '\0' });
                     break;
                 case 11://REG_QWORD_LITTLE_ENDIAN
                     typeOfValue = typeof(long);
