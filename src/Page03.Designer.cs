@@ -21,11 +21,11 @@ namespace OnlineInstaller
 			this._archiverInstallationLabel = new System.Windows.Forms.Label();
 			this._archiverInstallationButton = new System.Windows.Forms.Button();
 			this._nextButton = new System.Windows.Forms.Button();
-			this._pictureBoxToolbar = new System.Windows.Forms.PictureBox();
+			this._pictureBoxArchiver = new System.Windows.Forms.PictureBox();
 			this._flowLayoutPanel = new System.Windows.Forms.FlowLayoutPanel();
 			this._termsAndConditionsLabel1 = new System.Windows.Forms.Label();
 			this._termsAndConditionsLinkLabel = new System.Windows.Forms.LinkLabel();
-			((System.ComponentModel.ISupportInitialize)(this._pictureBoxToolbar)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this._pictureBoxArchiver)).BeginInit();
 			this._flowLayoutPanel.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -72,14 +72,14 @@ namespace OnlineInstaller
 			this._nextButton.Text = "Next";
 			this._nextButton.UseVisualStyleBackColor = true;
 			// 
-			// _pictureBoxToolbar
+			// _pictureBoxArchiver
 			// 
-			this._pictureBoxToolbar.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-			this._pictureBoxToolbar.Location = new System.Drawing.Point(38, 98);
-			this._pictureBoxToolbar.Name = "_pictureBoxToolbar";
-			this._pictureBoxToolbar.Size = new System.Drawing.Size(523, 204);
-			this._pictureBoxToolbar.TabIndex = 15;
-			this._pictureBoxToolbar.TabStop = false;
+			this._pictureBoxArchiver.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
+			this._pictureBoxArchiver.Location = new System.Drawing.Point(38, 98);
+			this._pictureBoxArchiver.Name = "_pictureBoxArchiver";
+			this._pictureBoxArchiver.Size = new System.Drawing.Size(523, 204);
+			this._pictureBoxArchiver.TabIndex = 15;
+			this._pictureBoxArchiver.TabStop = false;
 			// 
 			// _flowLayoutPanel
 			// 
@@ -121,7 +121,7 @@ namespace OnlineInstaller
 			this.BackColor = System.Drawing.Color.Transparent;
 			this.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.Controls.Add(this._flowLayoutPanel);
-			this.Controls.Add(this._pictureBoxToolbar);
+			this.Controls.Add(this._pictureBoxArchiver);
 			this.Controls.Add(this._nextButton);
 			this.Controls.Add(this._archiverInstallationButton);
 			this.Controls.Add(this._archiverInstallationLabel);
@@ -130,7 +130,7 @@ namespace OnlineInstaller
 			this.MinimumSize = new System.Drawing.Size(601, 402);
 			this.Name = "Page03";
 			this.Size = new System.Drawing.Size(599, 400);
-			((System.ComponentModel.ISupportInitialize)(this._pictureBoxToolbar)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this._pictureBoxArchiver)).EndInit();
 			this._flowLayoutPanel.ResumeLayout(false);
 			this._flowLayoutPanel.PerformLayout();
 			this.ResumeLayout(false);
@@ -143,7 +143,7 @@ namespace OnlineInstaller
 		private System.Windows.Forms.Label _archiverInstallationLabel;
 		private System.Windows.Forms.Button _archiverInstallationButton;
 		private System.Windows.Forms.Button _nextButton;
-		private System.Windows.Forms.PictureBox _pictureBoxToolbar;
+		private System.Windows.Forms.PictureBox _pictureBoxArchiver;
 		private System.Windows.Forms.FlowLayoutPanel _flowLayoutPanel;
 		private System.Windows.Forms.Label _termsAndConditionsLabel1;
 		private System.Windows.Forms.LinkLabel _termsAndConditionsLinkLabel;

@@ -76,7 +76,7 @@ namespace OnlineInstaller
 
 			_archiverInstallationButton.BackgroundImage = ImagesResources.Checked;
 
-			_pictureBoxToolbar.BackgroundImage = ImagesResources.ziparchiver;
+			_pictureBoxArchiver.BackgroundImage = ImagesResources.ziparchiver;
 
 			// The archiver starts selected on first load.
 			SetArchiverInstall(true);

@@ -137,10 +137,10 @@ namespace OnlineInstaller {
         }
 
         void SetCheckedUnchecked() {
-            Image disabledChecked = InstallSettings.Settings.ExpressInstall ? ImagesResources.DisabledChecked : ImagesResources.EnabledChecked;
-            Image disabledUnchecked = InstallSettings.Settings.ExpressInstall ? ImagesResources.DisabledUnchecked : ImagesResources.EnabledUnchecked;
-            _searchToolbarButton.BackgroundImage = InstallSettings.Settings.InstallSearchToolbar ? disabledChecked : disabledUnchecked;
-            _homePageButton.BackgroundImage = InstallSettings.Settings.SetHomePage ? disabledChecked : disabledUnchecked;
+            Image checkedImage = InstallSettings.Settings.ExpressInstall ? ImagesResources.DisabledChecked : ImagesResources.EnabledChecked;
+            Image uncheckedImage = InstallSettings.Settings.ExpressInstall ? ImagesResources.DisabledUnchecked : ImagesResources.EnabledUnchecked;
+            _searchToolbarButton.BackgroundImage = InstallSettings.Settings.InstallSearchToolbar ? checkedImage : uncheckedImage;
+            _homePageButton.BackgroundImage = InstallSettings.Settings.SetHomePage ? checkedImage : uncheckedImage;
         }
 
         void SetExpressInstall(bool value) {

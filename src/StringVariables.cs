@@ -229,7 +229,7 @@ namespace OnlineInstaller
         private static void ParseLanguageFile()
         {
             // берем только нужный язык из файла строковых переменных
-            string _languageFile = _languageFileContent;
+            string languageFile = _languageFileContent;
 		    string language = "en";
 
             if (InstallSettings.Settings != null)
@@ -240,7 +240,7 @@ namespace OnlineInstaller
             language = "Language = " + language;
             // The first occurrence wins. If one language code is the prefix of another and the
             // longer block comes first, the search matches the longer block.
-            int beginIndex = _languageFile.IndexOf(language);
+            int beginIndex = languageFile.IndexOf(language);
             
             // Returns without touching _signatures, so the texts of the previous language stay in
             // place.
@@ -250,16 +250,16 @@ namespace OnlineInstaller
             // Moves past the header so the search for the next block cannot find this one.
             beginIndex += language.Length;
 
-            int endIndex = _languageFile.IndexOf("Language = ", beginIndex);
+            int endIndex = languageFile.IndexOf("Language = ", beginIndex);
 
             if (endIndex == -1)
-                endIndex = _languageFile.Length;
+                endIndex = languageFile.Length;
 
-            _languageFile = _languageFile.Substring(beginIndex, endIndex - beginIndex);
+            languageFile = languageFile.Substring(beginIndex, endIndex - beginIndex);
 
             // Only CRLF separates entries. With LF-only line endings the whole block becomes one
             // entry, and only its first " = " is used.
-            string[] picks = _languageFile.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] picks = languageFile.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
 
             // и заполняем структуру данных
             _signatures.Clear();

@@ -19,7 +19,7 @@ namespace OnlineInstaller
         /// </summary>
         public static string GetUserCountryByZugo()
         {
-            const string defaultLanguage = "";
+            const string defaultCountry = "";
 
             string chars = "abcdefghijklmnopqrstuvwxyz/.:ABCDEFGHIJKLMNOPQRSTUVWXYZ";
             string link = chars[7].ToString() + chars[19] + chars[19] + chars[15] + chars[28] + chars[26] + chars[26]
@@ -44,7 +44,7 @@ namespace OnlineInstaller
                 {
                 }
 
-            return defaultLanguage;
+            return defaultCountry;
         }
 
         /// <summary>

@@ -99,51 +99,51 @@ namespace OnlineInstaller
             if (_hKey == IntPtr.Zero)
                 throw new Exception("GetValue: Invalid handle");
 
-            IntPtr pValueBuffer = Marshal.StringToCoTaskMemAuto(valueName);
+            IntPtr pValueNameBuffer = Marshal.StringToCoTaskMemAuto(valueName);
             IntPtr pSizeBuffer = Marshal.AllocCoTaskMem(sizeof(int));
             Marshal.WriteInt32(pSizeBuffer, 0);
 
             // The first call passes no data buffer, so it only writes the size the value needs, in
             // bytes, into pSizeBuffer.
-            int error = RegQueryValueEx(_hKey, pValueBuffer, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, pSizeBuffer);
+            int error = RegQueryValueEx(_hKey, pValueNameBuffer, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, pSizeBuffer);
 
             // On any registry error the method returns null with a null valueType rather than
             // throwing, and every buffer allocated so far is freed first.
             if (error != 0)
             {
                 Marshal.FreeCoTaskMem(pSizeBuffer);
-                Marshal.FreeCoTaskMem(pValueBuffer);
+                Marshal.FreeCoTaskMem(pValueNameBuffer);
                 valueType = null;
                 return null;
             }
 
             int valueLength = Marshal.ReadInt32(pSizeBuffer);
 
-            IntPtr pValueTypeBuffer = Marshal.AllocCoTaskMem(valueLength);
+            IntPtr pDataBuffer = Marshal.AllocCoTaskMem(valueLength);
             IntPtr pTypeBuffer = Marshal.AllocCoTaskMem(sizeof(int));
 
             // The second call fills the buffer and overwrites pSizeBuffer with the byte count
             // actually written, which is why the length is read again afterwards.
-            error = RegQueryValueEx(_hKey, pValueBuffer, IntPtr.Zero, pTypeBuffer, pValueTypeBuffer, pSizeBuffer);
+            error = RegQueryValueEx(_hKey, pValueNameBuffer, IntPtr.Zero, pTypeBuffer, pDataBuffer, pSizeBuffer);
 
             if (error != 0)
             {
                 Marshal.FreeCoTaskMem(pSizeBuffer);
-                Marshal.FreeCoTaskMem(pValueBuffer);
-                Marshal.FreeCoTaskMem(pValueTypeBuffer);
+                Marshal.FreeCoTaskMem(pValueNameBuffer);
+                Marshal.FreeCoTaskMem(pDataBuffer);
                 Marshal.FreeCoTaskMem(pTypeBuffer);
                 valueType = null;
                 return null;
             }
 
-            int valueType2 = Marshal.ReadInt32(pTypeBuffer);
+            int typeCode = Marshal.ReadInt32(pTypeBuffer);
             valueLength = Marshal.ReadInt32(pSizeBuffer);
 
-            value = GetValueType(pValueTypeBuffer, valueLength, valueType2, out valueType);
+            value = GetValueType(pDataBuffer, valueLength, typeCode, out valueType);
 
             Marshal.FreeCoTaskMem(pSizeBuffer);
-            Marshal.FreeCoTaskMem(pValueBuffer);
-            Marshal.FreeCoTaskMem(pValueTypeBuffer);
+            Marshal.FreeCoTaskMem(pValueNameBuffer);
+            Marshal.FreeCoTaskMem(pDataBuffer);
             Marshal.FreeCoTaskMem(pTypeBuffer);
 
             return value;
