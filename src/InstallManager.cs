@@ -28,9 +28,9 @@ namespace OnlineInstaller
             _setAllowCloseTimer = new Timer((state) =>
                                                 {
                                                     _allowClose = true;
-                                                    _setAllowCloseTimer.Change(-1, -1);
+                                                    _setAllowCloseTimer.Change(Timeout.Infinite, Timeout.Infinite);
                                                 });
-            _setAllowCloseTimer.Change(TimeSpan.FromMinutes(10), TimeSpan.FromMilliseconds(-1));
+            _setAllowCloseTimer.Change(TimeSpan.FromMinutes(10), Timeout.InfiniteTimeSpan);
         }
 
         private Process _installHamsterFreeZipArchiverProcess;

@@ -239,7 +239,7 @@ namespace OnlineInstaller
                 if (_timerWork)
                 {
                     _timerWork = false;
-                    _timer.Change(-1, -1);
+                    _timer.Change(Timeout.Infinite, Timeout.Infinite);
                 }
 
                 ShowForm();
@@ -288,9 +288,9 @@ namespace OnlineInstaller
                 if (!_timerWork)
                 {
                     _timerWork = true;
-                    // A period of -1 ms makes the timer fire once. _timerWork keeps repeated
+                    // An infinite period makes the timer fire once. _timerWork keeps repeated
                     // clicks from restarting the countdown.
-                    _timer.Change(TimeSpan.FromSeconds(60), TimeSpan.FromMilliseconds(-1));
+                    _timer.Change(TimeSpan.FromSeconds(60), Timeout.InfiniteTimeSpan);
                 }
             }
 
@@ -329,7 +329,7 @@ namespace OnlineInstaller
         {
             _timerWork = false;
 
-            _timer.Change(-1, -1);
+            _timer.Change(Timeout.Infinite, Timeout.Infinite);
 
             InstallManager.Manager.DownloadCompleted += OnInstallManagerDownloadCompleted;
 

@@ -278,7 +278,7 @@ namespace OnlineInstaller
         private void ExecuteStopInstallingAnimation()
         {
             _installAnimationPictureBox.Visible = false;
-            _timer.Change(-1, -1);
+            _timer.Change(Timeout.Infinite, Timeout.Infinite);
         }
 
         private void OnInstallingAnimationTimerCallback(object state)

@@ -195,7 +195,7 @@ namespace OnlineInstaller
 
                     // Copies in 2048-byte chunks until Read returns 0 at the end of the
                     // decompressed data.
-                    while ((numRead = Zip.Read(buffer, 0, 2048)) > 0)
+                    while ((numRead = Zip.Read(buffer, 0, buffer.Length)) > 0)
                     {
                         Unzip.Write(buffer, 0, numRead);
                     }
