@@ -36,7 +36,7 @@ namespace OnlineInstaller
         private int _downloadProgressLoadedBytes;
         private List<PartFileName> _list;
         private static readonly object _locker = new object();
-        public bool IsDownloadSuccessed;
+        public bool IsDownloadSucceeded;
         private int _failsCount;
         private string _resultFileName;
 
@@ -248,7 +248,7 @@ namespace OnlineInstaller
                 InvokeDownloadFailed(this);
                 return;
             }
-            IsDownloadSuccessed = true;
+            IsDownloadSucceeded = true;
             InvokeDownloadFileCompleted(ResultFileName);
             InvokeDownloadEvent(DownloaderEvents.DownloadFinished);
         }
@@ -378,7 +378,7 @@ namespace OnlineInstaller
                 File.WriteAllBytes(ResultFileName, bytes);
                 InvokeDownloadFileCompleted(ResultFileName);
                 InvokeDownloadEvent(DownloaderEvents.DownloadFinished);
-                IsDownloadSuccessed = true;
+                IsDownloadSucceeded = true;
             }
         }
 

@@ -254,7 +254,7 @@ namespace OnlineInstaller
             var fileDownloader = e.Result as FileDownloader;
 
             // The downloader has retried already: the error page offers Retry.
-            if (!fileDownloader.IsDownloadSuccessed)
+            if (!fileDownloader.IsDownloadSucceeded)
             {
                 RaiseFailedEvent();
                 return;
@@ -318,7 +318,7 @@ namespace OnlineInstaller
             var fileDownloader = e.Result as FileDownloader;
 
             // The downloader has retried already: the error page offers Retry.
-            if (!fileDownloader.IsDownloadSuccessed)
+            if (!fileDownloader.IsDownloadSucceeded)
             {
                 RaiseFailedEvent();
                 return;
@@ -378,7 +378,7 @@ namespace OnlineInstaller
             var fileDownloader = e.Result as FileDownloader;
 
             // The downloader has retried already: the error page offers Retry.
-            if (!fileDownloader.IsDownloadSuccessed)
+            if (!fileDownloader.IsDownloadSucceeded)
             {
                 RaiseFailedEvent();
                 return;

@@ -41,7 +41,7 @@ namespace OnlineInstaller.Tests
             downloader.Init(true);
             downloader.StartDownload();
 
-            Assert.True(downloader.IsDownloadSuccessed);
+            Assert.True(downloader.IsDownloadSucceeded);
             Assert.Equal(downloader.ResultFileName, completed);
             Assert.Equal(data, File.ReadAllBytes(completed));
             Assert.Equal(100, progress[progress.Count - 1]);
@@ -107,7 +107,7 @@ namespace OnlineInstaller.Tests
                 downloader.Init();
                 downloader.StartDownload();
 
-                Assert.True(downloader.IsDownloadSuccessed);
+                Assert.True(downloader.IsDownloadSucceeded);
                 Assert.Equal(data, File.ReadAllBytes(completed));
                 File.Delete(completed);
             }
@@ -131,7 +131,7 @@ namespace OnlineInstaller.Tests
 
             Assert.NotEmpty(errors);
             Assert.Null(completed);
-            Assert.False(downloader.IsDownloadSuccessed);
+            Assert.False(downloader.IsDownloadSucceeded);
             Assert.False(File.Exists(downloader.ResultFileName));
         }
 
