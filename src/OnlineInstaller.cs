@@ -530,7 +530,7 @@ namespace OnlineInstaller
 
             if (nextPage is Page06)
             {
-                (nextPage as Page06).InitializedInstallManagerEvents();
+                (nextPage as Page06).InitializeInstallManagerEvents();
                 (nextPage as Page06).UpdateWebBrowserContentPage();
                 // AllowInstall is set before Start, so the install step is enabled.
                 InstallManager.Manager.AllowInstall = true;

@@ -125,7 +125,7 @@ namespace OnlineInstaller
 
         #region InstallManager event's
 
-        public void InitializedInstallManagerEvents()
+        public void InitializeInstallManagerEvents()
         {
             if (!_initializedInstallManagerEvents)
             {

@@ -161,7 +161,7 @@ namespace OnlineInstaller
                     break;
                 case 5://REG_DWORD_BIG_ENDIAN
                     typeOfValue = typeof(int);
-                    RevertUnmanagedBuffer(valueBuffer, valueBufferLength);
+                    ReverseUnmanagedBuffer(valueBuffer, valueBufferLength);
                     retVal = Marshal.ReadInt32(valueBuffer);
                     break;
                 case 1://REG_SZ
@@ -209,7 +209,7 @@ namespace OnlineInstaller
         /// Reverses the buffer's bytes in place by swapping i with BufferSize - 1 - i; for 4 bytes,
         /// 0 swaps with 3 and 1 with 2, and an odd middle byte stays put.
         /// </summary>
-        private void RevertUnmanagedBuffer(IntPtr Buffer, int BufferSize)
+        private void ReverseUnmanagedBuffer(IntPtr Buffer, int BufferSize)
         {
             for (int i = 0; i < BufferSize / 2; i++)
             {
